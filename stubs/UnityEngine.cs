@@ -252,7 +252,7 @@ namespace UnityEngine
 			foreach (var b in live.Where(b => !b.awake)) if (on(b)) { b.awake = true; send(b, "Awake"); }
 			foreach (var b in live.Where(b => !b.started)) if (on(b) && b.enabled) { b.started = true; send(b, "Start"); }
 			input?.Invoke();
-			foreach (var b in behaviours()) if (b.started && b.enabled && on(b)) send(b, "Update");
+			foreach (var b in live) if (b.started && b.enabled && on(b)) send(b, "Update");
 			foreach (var r in routines.ToList())
 				if (routines.Contains(r) && !(on(r.owner) && step(r.routine))) routines.Remove(r);
 			foreach (var i in invokes.Where(i => i.time <= Time.time).ToList())
