@@ -103,13 +103,16 @@ namespace UnityEngine
 		internal bool awake, started;
 
 		public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
-		public void StartCoroutine(IEnumerator routine)
+		public void StartCoroutine(IEnumerator routine) => StartCoroutine(routine, null);
+		public void StartCoroutine(string methodName) =>
+			StartCoroutine((IEnumerator)GetType().GetMethod(methodName, Engine.members).Invoke(this, null), methodName);
+		void StartCoroutine(IEnumerator routine, string methodName)
 		{
-			if (routine.MoveNext()) Engine.routines.Add((this, routine));
+			if (routine.MoveNext()) Engine.routines.Add((this, routine, methodName));
 		}
-		// stops the coroutines that the named method started
+		// as in Unity, stops only the coroutines started by that name
 		public void StopCoroutine(string methodName) =>
-			Engine.routines.RemoveAll(r => r.owner == this && r.routine.GetType().Name.StartsWith("<" + methodName + ">"));
+			Engine.routines.RemoveAll(r => r.owner == this && r.name == methodName);
 		public static void print(object message) => Debug.Log(message);
 	}
 
@@ -221,7 +224,7 @@ namespace UnityEngine
 	{
 		internal const BindingFlags members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 		internal static readonly List<GameObject> objects = new List<GameObject>();
-		internal static readonly List<(MonoBehaviour owner, IEnumerator routine)> routines = new List<(MonoBehaviour, IEnumerator)>();
+		internal static readonly List<(MonoBehaviour owner, IEnumerator routine, string name)> routines = new List<(MonoBehaviour, IEnumerator, string)>();
 		internal static readonly List<(MonoBehaviour owner, string method, float time)> invokes = new List<(MonoBehaviour, string, float)>();
 		internal static readonly List<(Object obj, float time)> destroys = new List<(Object, float)>();
 		internal static readonly Queue<Action> messages = new Queue<Action>();

@@ -276,6 +276,12 @@ public class GameTests : IDisposable
 		Assert.False(scene_ctrl_P.is_being_invincible);
 		Assert.False(shown("sign_of_Sprint"));
 		Assert.False(Panel_gameBtn.instance.posi_index[0]);
+		// fired again while running: the earlier countdown stops, the new one runs its full time
+		scene_ctrl_P.instance.fire_invincible(6f);
+		run("wait 1");
+		scene_ctrl_P.instance.fire_invincible(6f);
+		run("wait 5.5");
+		Assert.True(scene_ctrl_P.is_being_invincible);
 	}
 
 	[Fact] // 11

@@ -90,7 +90,7 @@ public class scene_ctrl_P : MonoBehaviour
 		
 		Panel_gameBtn.instance.assign_posi_of_Sprint();
 		
-		StartCoroutine( Cancle_invincible() );		
+		StartCoroutine( "Cancle_invincible" );		
 	}	
 	IEnumerator Cancle_invincible()
 	{		
