@@ -103,11 +103,9 @@ namespace UnityEngine
 		internal bool awake, started;
 
 		public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
-		public void StartCoroutine(IEnumerator routine) => StartCoroutine(routine, null);
-		public void StartCoroutine(string methodName) =>
-			StartCoroutine((IEnumerator)GetType().GetMethod(methodName, Engine.members).Invoke(this, null), methodName);
-		void StartCoroutine(IEnumerator routine, string methodName)
+		public void StartCoroutine(string methodName)
 		{
+			var routine = (IEnumerator)GetType().GetMethod(methodName, Engine.members).Invoke(this, null);
 			if (routine.MoveNext()) Engine.routines.Add((this, routine, methodName));
 		}
 		// as in Unity, stops only the coroutines started by that name
