@@ -9,7 +9,7 @@ public class IAPTools : MonoBehaviour
     public const byte QD_MM = 0, QD_HUAWEI = 1, QD_BAIDU = 2, QD_QIHU360 = 3, QD_TELCOM = 4, QD_UNICOM = 5, QD_DADOU = 6;
     public const byte MM_COIN1 = 0, MM_COIN2 = 1, HUAWEI_COIN1 = 0, HUAWEI_COIN2 = 1;
 
-    public static byte quDaoID = 0;    // 渠道ID
+    public static byte quDaoID = QD_MM;    // 渠道ID
     public static int nowBuyItemOrder = 0;    // 当前购买的物品的序:0,金币1; 1,金币2;2,看动画; 3, 复活; 4, 排行榜
     public static bool isNowBuying = false;   // 是否正在购买
     public static bool isInitSellChannel; // 已经初始化计费渠道
