@@ -62,10 +62,7 @@ public class Panel_gameBtn : MonoBehaviour
 	
 	void Awake()
 	{
-		int _Screen_width = Screen.width;
-		int _Screen_height = Screen.height;
-		
-		phone_type = decide___phone_type( _Screen_width, _Screen_height );
+		phone_type = decide___phone_type( Screen.width, Screen.height );
 		
 		switch( phone_type )
 		{
@@ -194,20 +191,17 @@ public class Panel_gameBtn : MonoBehaviour
 	
 	public int deicde_show_position()
 	{
-		int _posi_index = 0;
-		
 		for( int i = 0; i < posi_index.Length; ++i )
 		{
 			if( posi_index[ i ] == false )
 			{
-				_posi_index = i;
-				posi_index[ i ] = true;			
+				posi_index[ i ] = true;
 				
-				return _posi_index;
+				return i;
 			}
 		}
 		
-		return _posi_index;
+		return 0;
 	}
 	
 	public void release_position( int _posi_index )
@@ -330,9 +324,7 @@ public class Panel_gameBtn : MonoBehaviour
 	/*  --  --  --  --  control for btn_invincible  --  --  --  --   */
 	void btn_invincible()
 	{		
-		bool can_do_it = scene_ctrl_P.instance.can_fire_invinble();
-		
-		if( can_do_it == false) 
+		if( scene_ctrl_P.instance.can_fire_invinble() == false )
 		{
 			return;
 		}
