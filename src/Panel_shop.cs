@@ -100,8 +100,7 @@ public class Panel_shop : MonoBehaviour
 
 	void btn_buy_money( GameObject obj )
 	{
-		string _name = obj.name;
-		int index = int.Parse( _name.Substring( 6 ) );
+		int index = int.Parse( obj.name.Substring( 6 ) );
 		
 		
 		if( !IAPTools.isNoIAPVersion )
