@@ -98,7 +98,7 @@ public class scene_ctrl_P : MonoBehaviour
 		{
 			if( Time.timeScale >= 1f )
 			{
-				time_invincible -= 1f * Time.deltaTime;
+				time_invincible -= Time.deltaTime;
 			}
 			
 			yield return 0;
