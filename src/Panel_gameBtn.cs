@@ -335,11 +335,11 @@ public class Panel_gameBtn : MonoBehaviour
 			PlayerPrefs.SetInt( PlayerPrefs.GetString( "playerLoginName", string.Empty ) + "_your_invincible_Sum", total_all.your_invincible_Sum );
 			PlayerPrefs.Save();
 			
-			handle_fire__invincilbe();
+			handle_fire__invincible();
 		}
 	}
 	
-	void handle_fire__invincilbe()
+	void handle_fire__invincible()
 	{
 		scene_ctrl_P.instance.fire_invincible( 6f );
 	}
